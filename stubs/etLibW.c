@@ -1,11 +1,11 @@
-/* Stand-in for etLibW.dll, the camera capture chip's driver library, which exists only for Windows.
+/* Stand-in for etLibW.dll, the camera capture chip's driver library, which exists only for Windows. Its
+   BOOL results are 4-byte ints, as the C# declarations marshal them.
    It works on files in the working folder: etLibW.unplugged means no camera is there, and
    etLibW.button holds one press of the capture button (the number that the driver returns). */
-#include <stdbool.h>
 #include <stdio.h>
 #include <unistd.h>
 
-bool etLib2_InitW(void)
+int etLib2_InitW(void)
 {
     return access("etLibW.unplugged", F_OK) != 0;
 }

@@ -1,7 +1,6 @@
 /* Stand-in for the calls that the program makes into Windows' user32.dll. USB notifications are
    accepted and never sent; each keybd_event is appended to keys.log in the working folder as a
    line "<virtual-key code> down" or "<virtual-key code> up". */
-#include <stdbool.h>
 #include <stdint.h>
 #include <stdio.h>
 
@@ -12,9 +11,9 @@ void *RegisterDeviceNotification(void *recipient, void *filter, uint32_t flags)
     return (void *)1;
 }
 
-bool UnregisterDeviceNotification(void *handle)
+int UnregisterDeviceNotification(void *handle)
 {
-    return true;
+    return 1;
 }
 
 void keybd_event(uint8_t key, uint8_t scan, uint32_t flags, uintptr_t extra)
