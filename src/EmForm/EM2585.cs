@@ -71,6 +71,7 @@ namespace EmForm
             {
                 Logger.Log("        ^Ex InitW^  " + ex.ToString());
 
+                return;
             }
 
             Logger.Log("        ^Device success ^  ");

@@ -35,13 +35,15 @@ namespace EmForm
             Application.ApplicationExit += Application_ApplicationExit;
             Application.ThreadException += Application_ThreadException;
 
-            if (!File.Exists("emxunit.dll"))
+            string folder = Path.GetDirectoryName(Assembly.GetExecutingAssembly().Location);
+            if (!File.Exists(Path.Combine(folder, "emxunit.dll")))
             {
                 try
                 {
-                    // The relative names resolve against the current working directory. Any copy
-                    // failure is swallowed and startup continues.
-                    File.Copy("emxunit.dll.bkup", "emxunit.dll");
+                    // The names resolve against the exe's folder, whatever the working directory
+                    // (at logon it is not the install folder). Any copy failure is swallowed and
+                    // startup continues.
+                    File.Copy(Path.Combine(folder, "emxunit.dll.bkup"), Path.Combine(folder, "emxunit.dll"));
                 }
                 catch (Exception)
                 {
@@ -72,10 +74,11 @@ namespace EmForm
 
         static void currentDomain_UnhandledException(object sender, UnhandledExceptionEventArgs e)
         {
-            Logger.Log(" >>> Application_ThreadException");
+            Logger.Log(" >>> currentDomain_UnhandledException");
+            Logger.Log(e.ExceptionObject.ToString());
 
-            // Ends the process with exit code 0 after logging.
-            Environment.Exit(0);
+            // Ends the process with a failure exit code after logging.
+            Environment.Exit(1);
         }
     }
 }

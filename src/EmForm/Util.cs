@@ -11,8 +11,10 @@ namespace EmForm
 
         public static void SetAutoStart(string keyName, string assemblyLocation)
         {
-            RegistryKey key = Registry.CurrentUser.CreateSubKey(RUN_LOCATION);
-            key.SetValue(keyName, assemblyLocation);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RUN_LOCATION))
+            {
+                key.SetValue(keyName, assemblyLocation);
+            }
         }
 
         /// <summary>
@@ -21,28 +23,32 @@ namespace EmForm
         /// </summary>
         public static bool IsAutoStartEnabled(string keyName, string assemblyLocation)
         {
-            RegistryKey key = Registry.CurrentUser.OpenSubKey(RUN_LOCATION);
-            if (key == null)
+            using (RegistryKey key = Registry.CurrentUser.OpenSubKey(RUN_LOCATION))
             {
-                return false;
-            }
-            // The cast assumes a string value; a non-string value under this name would throw.
-            string value = (string)key.GetValue(keyName);
-            if (value == null)
-            {
-                return false;
-            }
-            else
-            {
-                return value == assemblyLocation;
+                if (key == null)
+                {
+                    return false;
+                }
+                // The cast assumes a string value; a non-string value under this name would throw.
+                string value = (string)key.GetValue(keyName);
+                if (value == null)
+                {
+                    return false;
+                }
+                else
+                {
+                    return value == assemblyLocation;
+                }
             }
         }
 
         public static void UnSetAutoStart(string keyName)
         {
-            RegistryKey key = Registry.CurrentUser.CreateSubKey(RUN_LOCATION);
-            // DeleteValue throws when keyName is absent, so callers should check first.
-            key.DeleteValue(keyName);
+            using (RegistryKey key = Registry.CurrentUser.CreateSubKey(RUN_LOCATION))
+            {
+                // DeleteValue throws when keyName is absent, so callers should check first.
+                key.DeleteValue(keyName);
+            }
         }
 
     }

@@ -38,9 +38,10 @@ namespace EmForm.Tests
         public void StartRestoresEmxunitFromItsBackupAndStartsTheCamera()
         {
             string folder = Directory.CreateDirectory(Path.Combine(Path.GetTempPath(), "EmFormStart")).FullName;
-            File.WriteAllText(Path.Combine(folder, "emxunit.dll.bkup"), "backup");
             string exe = typeof(JALTETORDentalCamUtil).Assembly.Location;
-            string log = Path.Combine(Path.GetDirectoryName(exe), "LogFile.txt");
+            string exeFolder = Path.GetDirectoryName(exe);
+            string log = Path.Combine(exeFolder, "LogFile.txt");
+            File.WriteAllText(Path.Combine(exeFolder, "emxunit.dll.bkup"), "backup");
 
             try
             {
@@ -50,12 +51,14 @@ namespace EmForm.Tests
                     program.Kill();
                 }
                 Assert.Contains("Starting Program", File.ReadAllText(log));
-                Assert.Equal("backup", File.ReadAllText(Path.Combine(folder, "emxunit.dll")));
+                Assert.Equal("backup", File.ReadAllText(Path.Combine(exeFolder, "emxunit.dll")));
             }
             finally
             {
                 Directory.Delete(folder, true);
                 File.Delete(log);
+                File.Delete(Path.Combine(exeFolder, "emxunit.dll"));
+                File.Delete(Path.Combine(exeFolder, "emxunit.dll.bkup"));
             }
         }
 
