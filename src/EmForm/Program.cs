@@ -15,11 +15,11 @@ namespace EmForm
         [STAThread]
         static void Main()
         {
-            bool mutex;
-            Mutex instanceMutex = new Mutex(true, @"JALTETORDentalCamUtil", out mutex);
+            bool createdNew;
+            Mutex instanceMutex = new Mutex(true, @"JALTETORDentalCamUtil", out createdNew);
 
             // False means another process already owns the named mutex.
-            if (!mutex)
+            if (!createdNew)
             {
                 MessageBox.Show("Application is already running.");
                 return;
