@@ -10,13 +10,13 @@ namespace EmForm
         {
         }
 
-        [System.Runtime.InteropServices.DllImport(@"etLibW.dll", EntryPoint = "etLib2_InitW", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(@"etLibW.dll", EntryPoint = "etLib2_InitW", CallingConvention = CallingConvention.Cdecl)]
         public static extern bool etLib2_InitW();
 
-        [System.Runtime.InteropServices.DllImport(@"etLibW.dll", EntryPoint = "etLib2_ReleaseW", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(@"etLibW.dll", EntryPoint = "etLib2_ReleaseW", CallingConvention = CallingConvention.Cdecl)]
         public static extern void etLib2_ReleaseW();
 
-        [System.Runtime.InteropServices.DllImport(@"etLibW.dll", EntryPoint = "etLib2_ReadW", CallingConvention = CallingConvention.Cdecl)]
+        [DllImport(@"etLibW.dll", EntryPoint = "etLib2_ReadW", CallingConvention = CallingConvention.Cdecl)]
         public static extern int etLib2_ReadW();
 
         private void GetVideoDeviceName()
@@ -54,11 +54,9 @@ namespace EmForm
             try
             {
                 Logger.Log("        ^Started InitW^  ");
-                bool initialized = etLib2_InitW();
-
                 // A false result returns early, so "Device success" is logged only when InitW
                 // reports true.
-                if (!initialized)
+                if (!etLib2_InitW())
                 {
                     Logger.Log("        ^Device failed ^  ");
 
