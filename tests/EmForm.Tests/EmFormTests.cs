@@ -121,8 +121,7 @@ namespace EmForm.Tests
             File.WriteAllText(logPath, new string('x', 3 * 1024 * 1024 - 1));
 
             Logger.Log("first");
-            long kept = new FileInfo(logPath).Length;
-            Assert.True(kept > 3 * 1024 * 1024);
+            Assert.True(new FileInfo(logPath).Length > 3 * 1024 * 1024);
 
             Logger.Log("second");
             string[] lines = File.ReadAllLines(logPath);
